@@ -10,8 +10,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly HashSet<MonoBehaviour> awake = new HashSet<MonoBehaviour>();
-        static readonly List<Object> toDestroy = new List<Object>();
-        static readonly List<(Object target, float time)> timedDestroys = new List<(Object, float)>();
+        static readonly List<(Object target, float time)> destroys = new List<(Object, float)>();
         static HashSet<(CircleCollider2D, CircleCollider2D)> contacts = new HashSet<(CircleCollider2D, CircleCollider2D)>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
 
@@ -37,15 +36,10 @@ namespace UnityEngine
             }
             SendAll("Update");
             SendAll("LateUpdate");
-            foreach (var timed in timedDestroys.Where(t => t.time <= Time.time).ToList())
+            var due = destroys.Where(d => d.time <= Time.time).ToList();
+            destroys.RemoveAll(due.Contains);
+            foreach (var (target, _) in due)
             {
-                timedDestroys.Remove(timed);
-                toDestroy.Add(timed.target);
-            }
-            while (toDestroy.Count > 0)
-            {
-                var target = toDestroy[0];
-                toDestroy.RemoveAt(0);
                 if (target is GameObject gameObject && gameObject)
                 {
                     foreach (var part in gameObject.Hierarchy().ToList())
@@ -69,17 +63,7 @@ namespace UnityEngine
             return objects.Where(o => o.inScene && o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().ToList();
         }
 
-        internal static void Destroy(Object target, float delay)
-        {
-            if (delay > 0)
-            {
-                timedDestroys.Add((target, Time.time + delay));
-            }
-            else
-            {
-                toDestroy.Add(target);
-            }
-        }
+        internal static void Destroy(Object target, float delay) => destroys.Add((target, Time.time + delay));
 
         internal static void Clear()
         {
@@ -89,8 +73,7 @@ namespace UnityEngine
                 End(gameObject);
             }
             objects.Clear();
-            toDestroy.Clear();
-            timedDestroys.Clear();
+            destroys.Clear();
             contacts.Clear();
         }
 
