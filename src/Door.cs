@@ -15,6 +15,9 @@ public class Door : MonoBehaviour
 
     private void OnTriggerExit2D(Collider2D collision)
     {
-        Destroy(this);
+        if (collision.gameObject.layer == 7)
+        {
+            Destroy(this);
+        }
     }
 }

@@ -43,8 +43,6 @@ public class Enemy : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.position = Vector2.MoveTowards(transform.position, player.position, speed * Time.deltaTime);
-        
         // Vector genera la direccion y folora en 2D del enemigo
         Vector2 lookDir = player.position - transform.position;
 

@@ -18,7 +18,7 @@ public class GameplayCanvasManager : MonoBehaviour
 
     private void Update()
     {        
-        if (Input.GetKeyDown(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape) && !losePanel.activeSelf && !victoryPanel.activeSelf)
         {
             if (isPause)
             {

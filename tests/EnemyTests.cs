@@ -12,7 +12,9 @@ public class EnemyTests : Play
         var zombie = Object.FindObjectOfType<Enemy>();
         var animator = zombie.GetComponent<Animator>();
         Put(zombie, 3, 0);
-        Frames(40);
+        Frames(20);
+        Assert.InRange(zombie.transform.position.x, 2.35f, 2.45f);
+        Frames(50);
         Assert.Equal(95f, player.currentLife);
         Assert.True(animator.GetBool("isAttack"));
         Put(player, -10, 0);
@@ -55,14 +57,21 @@ public class EnemyTests : Play
     }
 
     [Fact]
-    public void EnemyBulletHomesOnThePlayerAndHurts()
+    public void EnemyBulletFliesToWhereThePlayerWasHurtsOnTouchAndEndsThere()
     {
-        var bullet = Object.Instantiate(Find("Shooter").GetComponent<DistanceEnemy>().bullet, new Vector3(4, 0, 0), Quaternion.identity);
-        Frames(2);
-        Put(player, 0, 3);
+        var prefab = Find("Shooter").GetComponent<DistanceEnemy>().bullet;
+        var bullet = Object.Instantiate(prefab, new Vector3(4, 0, 0), Quaternion.identity);
         Frames(70);
         Assert.Equal(80f, player.currentLife);
         Assert.True(bullet == null);
+        bullet = Object.Instantiate(prefab, new Vector3(4, 0, 0), Quaternion.identity);
+        Frames(2);
+        Put(player, 0, 3);
+        Frames(49);
+        Assert.Equal(new Vector3(0, 0, 0), bullet.transform.position);
+        Frames(1);
+        Assert.True(bullet == null);
+        Assert.Equal(80f, player.currentLife);
     }
 
     [Fact]

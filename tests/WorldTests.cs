@@ -26,8 +26,9 @@ public class WorldTests : Play
     }
 
     [Fact]
-    public void DoorSpawnsItsPrefabOnEntryAndEndsOnTheFirstExit()
+    public void DoorSpawnsItsPrefabOnEntryAndEndsWhenThePlayerLeaves()
     {
+        PassThrough(Object.FindObjectOfType<Enemy>(), 36, 0);
         Put(player, 36, 0);
         Frames(1);
         Assert.Equal(new Vector3(33, 0, 0), Find("Gate(Clone)").transform.position);
@@ -37,13 +38,26 @@ public class WorldTests : Play
     }
 
     [Fact]
-    public void FinishShowsVictoryAndStopsTime()
+    public void FinishShowsVictoryAndStopsTimeUntilAButton()
     {
+        PassThrough(Object.FindObjectOfType<Enemy>(), 46, 0);
         Put(player, 46, 0);
         Frames(1);
         Assert.True(Find("VictoryPanel").activeSelf);
         Assert.False(Find("HudPanel").activeSelf);
         Assert.Equal(0f, Time.timeScale);
+        Input.PressKey(KeyCode.Escape);
+        Frames(1);
+        Assert.True(Find("VictoryPanel").activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+    }
+
+    static void PassThrough(Component thing, float x, float y)
+    {
+        Put(thing, x, y);
+        Frames(1);
+        Put(thing, x + 10, y + 10);
+        Frames(1);
     }
 
     [Fact]
@@ -91,6 +105,10 @@ public class WorldTests : Play
     {
         Put(player, 5, 0);
         player.Hit(100);
+        Input.PressKey(KeyCode.Escape);
+        Frames(1);
+        Assert.True(Find("LosePanel").activeSelf);
+        Assert.Equal(0f, Time.timeScale);
         Object.FindObjectOfType<GameplayCanvasManager>().TryAgain();
         Frames(1);
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
