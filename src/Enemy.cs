@@ -82,15 +82,13 @@ public class Enemy : MonoBehaviour
 
         if(collision.gameObject.layer == 7)
         {
-            myPlayer.GetComponent<PhysicsMovement>().Hit(5);
+            myPlayer.Hit(5);
             zombieAnim.SetBool("isAttack", true);
         }   
     }
 
     private void OnCollisionExit2D(Collision2D collision)
     {
-        PhysicsMovement myPlayer = collision.gameObject.GetComponent<PhysicsMovement>();
-
         if (collision.gameObject.layer == 7)
         {
             zombieAnim.SetBool("isAttack", false);
